@@ -10,7 +10,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using CoreNET.Common.UI;
 using CoreNET.Common.Base;
-using CoreNET.Web;
 using Usadi.Valid49.BO;
 
 using System.Data.SqlClient;
@@ -213,7 +212,7 @@ using System.Data.SqlClient;
             string _uid = CRConnectionInfo.GetUID (), _pwd = CRConnectionInfo.GetPWD ();
             try {
 
-                strcn = "uid=" + _uid + ";pwd=" + _pwd + ";Data Source=" + _svr + ";Initial Catalog=" + _db + ";Asynchronous Processing=true";
+                strcn = "uid=" + _uid + ";pwd=" + _pwd + ";Data Source=" + _svr + ";Initial Catalog=" + _db + "";
                 cn.ConnectionString = strcn;
                 cm.Connection = cn;
                 cn.Open ();
@@ -272,7 +271,7 @@ using System.Data.SqlClient;
 
             try {
                 string Thn;
-                strcn = "uid=" + _uid + ";pwd=" + _pwd + ";Data Source=" + _svr + ";Initial Catalog=" + _db + ";Asynchronous Processing=true";
+                strcn = "uid=" + _uid + ";pwd=" + _pwd + ";Data Source=" + _svr + ";Initial Catalog=" + _db + "";
                 cn.ConnectionString = strcn;
                 cm.Connection = cn;
                 cn.Open ();

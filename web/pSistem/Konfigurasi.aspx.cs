@@ -12,8 +12,8 @@ using System.Data.SqlClient;
 using CoreNET.Common.Base;
 using CoreNET.Common.BO;
 using CoreNET.Common.UI;
-using Talteno.Valid49.BO;
-using Talteno.Valid49.Util;
+using Usadi.Valid49.BO;
+using Usadi.Valid49.Util;
 
 public partial class pSistem_Konfigurasi : System.Web.UI.Page
 {
@@ -123,7 +123,7 @@ public partial class pSistem_Konfigurasi : System.Web.UI.Page
                     {
                         if (tahap.Kdtahap.Trim() == "3")
                         {
-                            Talteno.Valid49.BO.DaftunitControl du = (Talteno.Valid49.BO.DaftunitControl)Session["Daftunit"];
+                            Usadi.Valid49.BO.DaftunitControl du = (Usadi.Valid49.BO.DaftunitControl)Session["Daftunit"];
                             if (du != null)
                             {
                                 RaskrtlControl rincian = new RaskrtlControl();
@@ -235,7 +235,7 @@ public partial class pSistem_Konfigurasi : System.Web.UI.Page
 
         cn.ConnectionString = "uid=" + uids + ";pwd=" + pwds + ";Data Source=" +
                               servers + ";Initial Catalog=" +
-                              dbs + ";Asynchronous Processing=true";
+                              dbs + "";
 
         cs.Connection = cn;
         cs.CommandType = CommandType.StoredProcedure;

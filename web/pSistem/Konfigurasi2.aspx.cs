@@ -6,10 +6,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using CoreNET.Common.Base;
-using CoreNET.Common.Presentation.Util;
 using System.Data.SqlClient;
 
-using CoreNET.Common;
 using CoreNET.Common.UI;
 using Usadi.Valid49.BO;
 using CoreNET.Common.BO;
@@ -221,7 +219,7 @@ public partial class pSistem_Konfigurasi2 : System.Web.UI.Page
         string pwd = CRConnectionInfo.GetPWD();
 
         cn.ConnectionString = "uid=" + uid + ";pwd=" + pwd +
-                                    ";Data Source=" + server + ";Initial Catalog=" + database + ";Asynchronous Processing=true";
+                                    ";Data Source=" + server + ";Initial Catalog=" + database + "";
 
         cm.Connection = cn;
         cm.CommandType = CommandType.StoredProcedure;

@@ -12,7 +12,7 @@ using CoreNET.Common.Base;
 using CoreNET.Common.UI;
 using CoreNET.Common.BO;
 
-using Talteno.Valid49.BO;
+using Usadi.Valid49.BO;
 
 public partial class pSistem_Konfigurasi4 : System.Web.UI.Page
 {
@@ -132,7 +132,7 @@ public partial class pSistem_Konfigurasi4 : System.Web.UI.Page
         string uid = CRConnectionInfo.GetUID();
         string pwd = CRConnectionInfo.GetPWD();
         myConn.ConnectionString = "uid=" + uid + ";pwd=" + pwd +
-          ";Data Source=" + srvnm + ";Initial Catalog=" + dbnm + ";Asynchronous Processing=true";
+          ";Data Source=" + srvnm + ";Initial Catalog=" + dbnm + "";
 
         myCmd.Connection = myConn;
         myCmd.CommandType = CommandType.StoredProcedure;

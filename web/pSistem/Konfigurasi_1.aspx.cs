@@ -9,8 +9,8 @@ using System.Web.UI.WebControls;
 using CoreNET.Common.Base;
 using CoreNET.Common.BO;
 using CoreNET.Common.UI;
-using Talteno.Valid49.BO;
-using Talteno.Valid49.Util;
+using Usadi.Valid49.BO;
+using Usadi.Valid49.Util;
 
 public partial class pSistem_Konfigurasi5 : System.Web.UI.Page
 {
@@ -78,7 +78,7 @@ public partial class pSistem_Konfigurasi5 : System.Web.UI.Page
 
         cn.ConnectionString = "uid=" + uids + ";pwd=" + pwds + ";Data Source=" +
                               servers + ";Initial Catalog=" +
-                              dbs + ";Asynchronous Processing=true";
+                              dbs + "";
 
         SqlDataAdapter da = new SqlDataAdapter("SELECT a.NOSPM,a.TGLSPM, a.NOSPP  FROM ANTARBYR a where a.unitkey=@unitkey", cn);
         da.SelectCommand.Parameters.AddWithValue("@unitkey", utxt_Unitkey.Text);
@@ -150,7 +150,7 @@ public partial class pSistem_Konfigurasi5 : System.Web.UI.Page
 
         cn.ConnectionString = "uid=" + uids + ";pwd=" + pwds + ";Data Source=" +
                               servers + ";Initial Catalog=" +
-                              dbs + ";Asynchronous Processing=true";
+                              dbs + "";
 
         cs.Connection = cn;
         cs.CommandType = CommandType.StoredProcedure;

@@ -12,7 +12,6 @@ using eko.FlexDataAccess.Persistent;
 
 using CoreNET.Common.UI;
 using CoreNET.Common.Base;
-using Usadi.WebLib.Util;
 
 using CoreNET.Common.BO;
 

@@ -14,7 +14,6 @@ using eko.FlexDataAccess.Persistent;
 
 using CoreNET.Common.Base;
 using CoreNET.Common.UI;
-using Usadi.WebLib.Util;
 using Usadi.Valid49.Util;
 using Usadi.Valid49.BO;
 using System.Collections.Generic;

@@ -10,7 +10,7 @@ using System.Web.UI.WebControls.WebParts;
 using CoreNET.Common.Base;
 using CoreNET.Common.BO;
 using CoreNET.Common.UI;
-using Talteno.Valid49.BO;
+using Usadi.Valid49.BO;
 
 public partial class pSistem_SetPassword : System.Web.UI.Page
 {

@@ -14,7 +14,6 @@ using CoreNET.Common.BO;
 
 using CoreNET.Common.Base;
 using CoreNET.Common.UI;
-using Usadi.WebLib.Util;
 using Usadi.Valid49.Util;
 using Usadi.Valid49.BO;
 
