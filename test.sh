@@ -1,5 +1,16 @@
 #!/usr/bin/env bash
-# Builds the site.
+# Builds, starts the site on a fresh data folder, runs the tests in tests/ against it, and stops
+# what it started; fails when a build or a test fails.
 set -euo pipefail
 cd "$(dirname "$0")"
-dotnet build lib/Valid49.csproj -nologo -v q
+export RUN_DIR=$PWD/.run/test WEB_PORT=${WEB_PORT:-8080}
+rm -rf "$RUN_DIR/data"
+mkdir -p "$RUN_DIR"
+./start.sh >"$RUN_DIR/start.log" 2>&1 &
+pid=$!
+trap 'kill $pid 2>/dev/null; wait $pid 2>/dev/null || true' EXIT
+until curl -sf -o /dev/null "http://127.0.0.1:$WEB_PORT/Default.aspx"; do
+    kill -0 $pid 2>/dev/null || { cat "$RUN_DIR/start.log"; exit 1; }
+    sleep 1
+done
+VALID49_URL=http://127.0.0.1:$WEB_PORT/ VALID49_DATA=$RUN_DIR/data dotnet test tests -nologo
