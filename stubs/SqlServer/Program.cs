@@ -53,6 +53,10 @@ static class Program
         cn.CreateFunction("backup_db", (string to) => { Copy(file, InData(to)); return 1; }, false);
         cn.CreateFunction("restore_db", (string from, string name) => { Copy(InData(from), DbFile(name)); return 1; }, false);
         cn.CreateFunction("create_db", (string name) => { CreateDb(name, Path.Combine(dbDir, "schema.sql"), true); return 1; }, false);
+        cn.CreateFunction("data_file", (string name) => InData(name));
+        // creates the tables of schema.sql the database lacks
+        cn.CreateFunction("update_db", () => { foreach (var s in File.ReadAllText(Path.Combine(dbDir, "schema.sql")).Split(';'))
+            if (s.Contains("CREATE TABLE ")) new SqliteCommand(s.Replace("CREATE TABLE ", "CREATE TABLE IF NOT EXISTS "), cn).ExecuteNonQuery(); return 1; }, false);
         return cn;
     }
 

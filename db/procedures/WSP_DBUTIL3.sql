@@ -1,0 +1,1 @@
+SELECT backup_db(@Filename);
