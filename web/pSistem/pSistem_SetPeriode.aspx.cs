@@ -54,6 +54,19 @@ public partial class pSistem_SetPeriode : System.Web.UI.Page
 
     private void BindTahap()
     {
+        try
+        {
+            this.uddl_Periode.Items.Clear();
+            TahapControl t = new TahapControl();
+            this.uddl_Periode.DataSource = t.View("All");
+            this.uddl_Periode.DataTextField = "Uraian";
+            this.uddl_Periode.DataValueField = "Kdtahap";
+            this.uddl_Periode.DataBind();
+        }
+        catch (Exception err)
+        {
+            UtilityUI.AddMessage(this.Page, err);
+        }
     }
 
     protected void ubtn_ok_Click(object sender, ImageClickEventArgs e)
