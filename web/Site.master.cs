@@ -8,7 +8,8 @@ public partial class SiteMaster : MasterPage
     protected Menu Menu1;
     protected ContentPlaceHolder Main;
 
-    protected void Page_Load(object sender, EventArgs e)
+    // before the content page loads: it reads the session this fills
+    protected void Page_Init(object sender, EventArgs e)
     {
         if (Session["DataUser"] == null && !(Page is _Default))
             Response.Redirect("~/Default.aspx");
