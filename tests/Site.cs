@@ -48,7 +48,8 @@ public class Site
         var values = new Dictionary<string, string>();
         foreach (Match m in Tag.Matches(Html))
         {
-            var a = Attr.Matches(m.Groups[2].Value).ToDictionary(x => x.Groups[1].Value.ToLower(), x => WebUtility.HtmlDecode(x.Groups[2].Value));
+            var a = Attr.Matches(m.Groups[2].Value).GroupBy(x => x.Groups[1].Value.ToLower())
+                .ToDictionary(g => g.Key, g => WebUtility.HtmlDecode(g.First().Groups[2].Value));
             if (!a.TryGetValue("name", out var name) || a.ContainsKey("disabled")) continue;
             string type = a.GetValueOrDefault("type", "text");
             if (m.Groups[1].Value == "select")

@@ -54,8 +54,6 @@ public class TransferTests
         try
         {
             var site = Open("Konfigurasi4.aspx");
-            // Mono renders the unit icon's onclick twice, which Site.Fields cannot parse: rename one
-            typeof(Site).GetProperty("Html")!.SetValue(site, site.Html.Replace(" OnClick=", " data-onclick="));
             site.Post(With(new() { ["ctl00$Main$uchk_Transfer"] = "on", ["ctl00$Main$uchk_Delete"] = "on",
                 ["ctl00$Main$utxt_Unitkey"] = "3", ["ctl00$Main$utxt_Kdkegunit"] = "K1", ["ctl00$Main$utxt_Kdkegunit2"] = "K2" }));
             Assert.Contains("Copy Kegiatan Pelatihan Guru berhasil!", site.Html);
