@@ -33,6 +33,7 @@ namespace Usadi.Valid49.BO
             "Blok" => "UPDATE WEBUSER SET BLOKID = @Blokid WHERE USERID = @Userid",
             "" => "UPDATE WEBUSER SET NAMAUSER = @Namauser, PWD = @Pwd, KDTAHAP = @Kdtahap, BLOKID = @Blokid, " +
                   "GROUPID = @Groupid, UNITKEY = @Unitkey WHERE USERID = @Userid",
+            "LookupUser" => "SELECT GROUPID, USERID, NAMAUSER FROM WEBUSER ORDER BY USERID",
             _ => throw new ArgumentException(key)
         };
     }
@@ -89,6 +90,9 @@ namespace Usadi.Valid49.BO
             "PK" => "SELECT * FROM DAFTUNIT WHERE UNITKEY = @Unitkey",
             "All" or "AllUnit" => "SELECT * FROM DAFTUNIT ORDER BY KDUNIT",
             "UnitTrans" => "SELECT * FROM DAFTUNIT WHERE KDUNIT LIKE @Kdunit || '%' ORDER BY KDUNIT",
+            "LookupDaftunit" => "SELECT * FROM DAFTUNIT ORDER BY KDUNIT",
+            // the units a JKN budget is drawn for: the detail units
+            "LookupDaftunitjkn" => "SELECT * FROM DAFTUNIT WHERE TYPE = 'D' ORDER BY KDUNIT",
             _ => throw new ArgumentException(key)
         };
     }
@@ -131,6 +135,8 @@ namespace Usadi.Valid49.BO
         protected override string GetSql(string key) => key switch
         {
             "Copy" => "SELECT * FROM KEGUNIT WHERE UNITKEY = @Unitkey AND KDKEGUNIT = @Kdkegunit",
+            // the activities of the unit chosen on the page (Session["LookupPar"])
+            "Baru" => "SELECT * FROM KEGUNIT WHERE UNITKEY = @Unitkey ORDER BY NUKEG",
             _ => throw new ArgumentException(key)
         };
     }
