@@ -74,7 +74,7 @@ using Usadi.Valid49.BO;
 
 		protected void ubtn_Delete_Click (object sender, EventArgs args)
 		{
-
+			Usadi.Valid49.Util.FileUtil.DeleteChecked (ugrv_list, Server.MapPath ("../Data/"), ulbl_error, BindGrid);
 		}
 
 
@@ -94,7 +94,7 @@ using Usadi.Valid49.BO;
 			if (File1.PostedFile != null && File1.PostedFile.ContentLength > 0) {
 
 				string fn = System.IO.Path.GetFileName (File1.PostedFile.FileName);
-				string SaveLocation = Server.MapPath ("Data") + "\\" + fn;
+				string SaveLocation = Server.MapPath ("../Data/") + fn;
 				try {
 					File1.PostedFile.SaveAs (SaveLocation);
 					ulbl_error.Text = "File berhasil diupload!";

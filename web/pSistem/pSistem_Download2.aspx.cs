@@ -80,6 +80,7 @@ public partial class pSistem_Download2 : System.Web.UI.Page
 
     protected void ubtn_Delete_Click(object sender, EventArgs args)
     {
+        FileUtil.DeleteChecked(ugrv_list, Server.MapPath(folder), ulbl_error, BindGrid);
     }
 
     private void Submit1_ServerClick(object sender, EventArgs e)

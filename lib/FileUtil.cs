@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+using System.Web.UI.WebControls;
+
+namespace Usadi.Valid49.Util
+{
+    public class FileUtil
+    {
+        // deletes the checked rows' files from folder (not MSG.txt), then rebinds
+        public static void DeleteChecked(GridView grid, string folder, Label error, Action rebind)
+        {
+            foreach (GridViewRow row in grid.Rows)
+            {
+                string name = ((Label)row.FindControl("lblDocName")).Text;
+                if (!((CheckBox)row.FindControl("chkDelete")).Checked)
+                    continue;
+                if (name == "MSG.txt")
+                    error.Text = "file ini tidak bisa di hapus";
+                else
+                    File.Delete(folder + name);
+            }
+            rebind();
+        }
+    }
+}
