@@ -11,8 +11,8 @@ namespace CoreNET.Common.Base
     {
         public const string SESSION_DB = "SESSION_DB";
         public const string SESSION_SERVER = "SESSION_SERVER";
-        // id prefix of the menu entries that send master data (Ekspor shows Panel1 for them)
-        public const string PATH_APP_ID_SISTEM_EXPORTMASTER = "101";
+        // id prefix of the Ekspor entry that shows Panel1 (year + Terima): Terima Data Setup
+        public const string PATH_APP_ID_SISTEM_EXPORTMASTER = "10104";
     }
 
     public class CRConnectionInfo
