@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Xunit;
 
 public class SendTests
@@ -16,29 +15,22 @@ public class SendTests
         return Path.Combine(d.FullName, "web", path);
     }
 
-    // Mono renders a lookup icon's onclick twice (OnClick= and onclick=), which Site.Fields cannot read: drop one
-    static Site Fix(Site s)
-    {
-        typeof(Site).GetProperty("Html")!.SetValue(s, Regex.Replace(s.Html, @" OnClick=""[^""]*""", ""));
-        return s;
-    }
-
     [Fact]
     public void EksporWritesTheUnitsMasterFileItsLinkDownloadsAndResetHidesTheLink()
     {
         var site = new Site().Login().Get("/pSistem/Ekspor.aspx?id=10103&Mode=exportskpkd&menu=transfer");
         Assert.Contains("Kirim Data Setup", site.Html);
-        string file = WebFile("Temp/V@LID49V6_DM" + Fix(site).Fields()["ctl00$Main$uddl_Thn"] + "_Dinas Pendidikan");
+        string file = WebFile("Temp/V@LID49V6_DM" + site.Fields()["ctl00$Main$uddl_Thn"] + "_Dinas Pendidikan");
         try
         {
-            Fix(site).Post(new(Unit3) { ["ctl00$Main$ubtn_Lookup.x"] = "1", ["ctl00$Main$ubtn_Lookup.y"] = "1" });
+            site.Post(new(Unit3) { ["ctl00$Main$ubtn_Lookup.x"] = "1", ["ctl00$Main$ubtn_Lookup.y"] = "1" });
             Assert.Contains("V@LID49V3_2009_Dinas Pendidikan", site.Html);
-            Fix(site).Post(new() { ["ctl00$Main$ubtn_exec"] = "Kirim" });
+            site.Post(new() { ["ctl00$Main$ubtn_exec"] = "Kirim" });
             Assert.Contains("Kirim Data Master berhasil!", site.Html);
             Assert.True(File.Exists(file));
-            Fix(site).Post(new() { ["ctl00$Main$ubtn_reset"] = "Reset" });
+            site.Post(new() { ["ctl00$Main$ubtn_reset"] = "Reset" });
             Assert.DoesNotContain("ulink_download", site.Html);
-            Fix(Fix(site).Post(new() { ["ctl00$Main$ubtn_exec"] = "Kirim" })).Post(new() { ["__EVENTTARGET"] = "ctl00$Main$ulink_download" });
+            site.Post(new() { ["ctl00$Main$ubtn_exec"] = "Kirim" }).Post(new() { ["__EVENTTARGET"] = "ctl00$Main$ulink_download" });
             Assert.StartsWith("SQLite format 3", site.Html);
             Assert.Contains("Penyediaan Buku", site.Html);
             Assert.DoesNotContain("Imunisasi", site.Html);
@@ -55,7 +47,7 @@ public class SendTests
     public void Konfigurasi1ListsTheUnitsSpmsAndExecuteWritesItsFileAndSavesTheUpload()
     {
         var site = new Site().Login().Get("/pSistem/Konfigurasi_1.aspx?mode=kirimspm&menu=transfer");
-        Fix(site).Post(new() { ["ctl00$Main$utxt_Unitkey"] = "3", ["ctl00$Main$utxt_Kdunit"] = "1.01.01.", ["ctl00$Main$utxt_Nmunit"] = "Dinas Pendidikan",
+        site.Post(new() { ["ctl00$Main$utxt_Unitkey"] = "3", ["ctl00$Main$utxt_Kdunit"] = "1.01.01.", ["ctl00$Main$utxt_Nmunit"] = "Dinas Pendidikan",
             ["ctl00$Main$ubtn_Lookup_unit.x"] = "1", ["ctl00$Main$ubtn_Lookup_unit.y"] = "1" });
         Assert.Contains("SPM-002", site.Html);
         Assert.DoesNotContain("SPM-101", site.Html);
@@ -63,7 +55,7 @@ public class SendTests
         string file = WebFile("Temp/V@LID49V6_kirimspm_2026_Dinas Pendidikan"), upload = WebFile("TempDb/spm8.txt");
         try
         {
-            Fix(site).Post(new() { ["ctl00$Main$ubtn_exec"] = "Kirim" }, "ctl00$Main$utxt_file", "spm8.txt", [1, 2]);
+            site.Post(new() { ["ctl00$Main$ubtn_exec"] = "Kirim" }, "ctl00$Main$utxt_file", "spm8.txt", [1, 2]);
             string text = File.ReadAllText(file);
             Assert.Contains("SPM-002", text);
             Assert.DoesNotContain("SPM-101", text);
