@@ -28,3 +28,5 @@ INSERT INTO RASKRTL VALUES ('3', '1', 'K1', '5.2.1', 1000000), ('3', '1', 'K1', 
     ('5', '1', 'K3', '5.2.1', 750000), ('6', '1', NULL, '5.1.1', 4000000);
 INSERT INTO ANTARBYR VALUES ('3', 'SPM-001', '2026-02-10', 'SPP-001'), ('3', 'SPM-002', '2026-03-05', 'SPP-002'),
     ('5', 'SPM-101', '2026-02-20', 'SPP-101');
+-- pSistem_Database: rows the "Tarik Data ..." entries copy from the other applications' databases (table TRANSFER there)
+CREATE TABLE TARIK (KODE TEXT, UNITKEY TEXT, TGL TEXT, KDGAJI TEXT, URAIAN TEXT, NILAI NUMERIC);
