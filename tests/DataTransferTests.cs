@@ -11,12 +11,8 @@ public class DataTransferTests
         ["ctl00$Main$ubtn_exec"] = caption
     };
 
-    // Mono renders the unit icon's onclick twice, which Site.Fields cannot parse: rename one
-    static Site Post(Site s, Dictionary<string, string> f, string? file = null, byte[]? bytes = null)
-    {
-        typeof(Site).GetProperty("Html")!.SetValue(s, s.Html.Replace(" OnClick=", " data-onclick="));
-        return s.Post(f, file == null ? null : "ctl00$Main$utxt_file", file, bytes);
-    }
+    static Site Post(Site s, Dictionary<string, string> f, string? file = null, byte[]? bytes = null) =>
+        s.Post(f, file == null ? null : "ctl00$Main$utxt_file", file, bytes);
 
     static string Bak => Path.Combine(Site.Data, "V@LID49V6_2026_DM.bak");
 
