@@ -2,7 +2,7 @@ using Xunit;
 
 public class UtilityTests
 {
-    static readonly string[] Trans = { "RASKRTL", "DPARTL", "ANTARBYR", "EVENTLOG", "ERRORLOG" };
+    static readonly string[] Trans = { "RASKRTL", "DPARTL", "ANTARBYR", "EVENTLOG", "ERRORLOG", "TARIK" };
     const string Master = "SELECT (SELECT COUNT(*) FROM WEBUSER) || (SELECT COUNT(*) FROM DAFTUNIT) || (SELECT COUNT(*) FROM TAHAP) || (SELECT COUNT(*) FROM TAHUN) || (SELECT COUNT(*) FROM PEMDA)";
 
     static string Run(string mode, string file = null, string newdb = null)
