@@ -1,6 +1,5 @@
 -- Kirim: writes the unit's budget rows of the stage to the file @FILEFINAL, which the download link serves
-CREATE TEMP TABLE IF NOT EXISTS cek (unit TEXT CONSTRAINT "Unit belum dipilih" CHECK (unit <> ''));
-INSERT INTO cek VALUES (@UNITKEY);
+SELECT RAISERROR('Unit belum dipilih') WHERE @UNITKEY = '';
 ATTACH @FILEFINAL AS f;
 DROP TABLE IF EXISTS f.RASKRTL;
 CREATE TABLE f.RASKRTL AS SELECT * FROM main.RASKRTL WHERE UNITKEY = @UNITKEY AND KDTAHAP = @KDTAHAP;

@@ -1,6 +1,5 @@
 -- Tarik Data SPJ JKN / GAJI: the unit's rows of kind @KODE in month @BULAN of @TAHUN (of pay code @KDGAJI where rows have one)
-CREATE TEMP TABLE IF NOT EXISTS cek (unit TEXT CONSTRAINT "Unit belum dipilih" CHECK (unit <> ''));
-INSERT INTO cek VALUES (@UNITKEY);
+SELECT RAISERROR('Unit belum dipilih') WHERE @UNITKEY = '';
 ATTACH db_file(@NMDBINTER) AS x;
 DELETE FROM TARIK WHERE KODE = @KODE AND UNITKEY = @UNITKEY AND TGL LIKE @TAHUN || '-' || @BULAN || '%' AND IFNULL(KDGAJI, @KDGAJI) = @KDGAJI;
 INSERT INTO TARIK SELECT * FROM x.TRANSFER WHERE KODE = @KODE AND UNITKEY = @UNITKEY AND TGL LIKE @TAHUN || '-' || @BULAN || '%'

@@ -51,6 +51,7 @@ static class Program
         cn.CreateFunction("GETDATE", () => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", Inv), false);
         cn.CreateFunction("db_file", (string name) => DbFile(name));
         cn.CreateFunction("read_file", (string f) => File.ReadAllText(f), false);
+        cn.CreateFunction<string, int>("RAISERROR", msg => throw new InvalidOperationException(msg), false);
         cn.CreateFunction("backup_db", (string to) => { Copy(file, InData(to)); return 1; }, false);
         cn.CreateFunction("restore_db", (string from, string name) => { Copy(InData(from), DbFile(name)); return 1; }, false);
         cn.CreateFunction("create_db", (string name) => { CreateDb(name, Path.Combine(dbDir, "schema.sql"), true); return 1; }, false);
