@@ -13,4 +13,5 @@ until curl -sf -o /dev/null "http://127.0.0.1:$WEB_PORT/Default.aspx"; do
     kill -0 $pid 2>/dev/null || { cat "$RUN_DIR/start.log"; exit 1; }
     sleep 1
 done
-VALID49_URL=http://127.0.0.1:$WEB_PORT/ VALID49_DATA=$RUN_DIR/data dotnet test tests -nologo
+VALID49_URL=http://127.0.0.1:$WEB_PORT/ VALID49_DATA=$RUN_DIR/data dotnet test tests -nologo | tee "$RUN_DIR/test.log"
+sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\),.*/\2 passed, \1 failed/p' "$RUN_DIR/test.log"
