@@ -88,9 +88,8 @@ namespace Usadi.Valid49.BO
         protected override string GetSql(string key) => key switch
         {
             "PK" => "SELECT * FROM DAFTUNIT WHERE UNITKEY = @Unitkey",
-            "All" or "AllUnit" => "SELECT * FROM DAFTUNIT ORDER BY KDUNIT",
+            "All" or "AllUnit" or "LookupDaftunit" => "SELECT * FROM DAFTUNIT ORDER BY KDUNIT",
             "UnitTrans" => "SELECT * FROM DAFTUNIT WHERE KDUNIT LIKE @Kdunit || '%' ORDER BY KDUNIT",
-            "LookupDaftunit" => "SELECT * FROM DAFTUNIT ORDER BY KDUNIT",
             // the units a JKN budget is drawn for: the detail units
             "LookupDaftunitjkn" => "SELECT * FROM DAFTUNIT WHERE TYPE = 'D' ORDER BY KDUNIT",
             _ => throw new ArgumentException(key)
