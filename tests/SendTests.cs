@@ -41,6 +41,20 @@ public class SendTests
         Assert.Contains("Terima Data Setup", site.Html);
         Assert.Contains("uddl_thang", site.Html);
         Assert.DoesNotContain("ubtn_exec", site.Html);
+        // Panel1's Terima runs the page's execute with the chosen year
+        file = WebFile("Temp/V@LID49V6_DM" + DateTime.Now.Year + "_");
+        try
+        {
+            site.Post(new() { ["ctl00$Main$uddl_thang"] = "2", ["ctl00$Main$Terima"] = "Terima" });
+            Assert.Contains("Kirim Data Master berhasil!", site.Html);
+            Assert.True(File.Exists(file));
+        }
+        finally { File.Delete(file); }
+
+        // the Terima Data RKA lookup names the file with the year setting
+        site.Get("/pSistem/Ekspor.aspx?id=30105&Mode=importskpkd&menu=transfer")
+            .Post(new(Unit3) { ["ctl00$Main$ubtn_Lookup.x"] = "1", ["ctl00$Main$ubtn_Lookup.y"] = "1" });
+        Assert.Contains("V@LID49V3_2026_RKA_Dinas Pendidikan", site.Html);
     }
 
     [Fact]

@@ -24,7 +24,7 @@
     </asp:Panel>
     <asp:Panel ID="Panel1" runat="server" Visible="false">
         <asp:Label ID="Label9" runat="server" Text="Tahun Anggaran" /> <asp:DropDownList ID="uddl_thang" runat="server" />
-        <asp:Button ID="Terima" runat="server" Text="Terima" />
+        <asp:Button ID="Terima" runat="server" Text="Terima" OnClick="ubtn_exec_Click" />
     </asp:Panel>
     <asp:Panel ID="Panel2" runat="server" Visible="false">
         <asp:Label ID="Label12" runat="server" /> <asp:LinkButton ID="LinkButton1" runat="server" />
