@@ -3,7 +3,7 @@ using Xunit;
 public class UtilityTests
 {
     static readonly string[] Trans = { "RASKRTL", "DPARTL", "ANTARBYR", "EVENTLOG", "ERRORLOG", "TARIK" };
-    const string Master = "SELECT (SELECT COUNT(*) FROM WEBUSER) || (SELECT COUNT(*) FROM DAFTUNIT) || (SELECT COUNT(*) FROM TAHAP) || (SELECT COUNT(*) FROM TAHUN) || (SELECT COUNT(*) FROM PEMDA)";
+    const string Master = "SELECT (SELECT COUNT(*) FROM WEBUSER) || (SELECT COUNT(*) FROM DAFTUNIT) || (SELECT COUNT(*) FROM TAHAP) || (SELECT COUNT(*) FROM TAHUN) || (SELECT COUNT(*) FROM PEMDA) || (SELECT COUNT(*) FROM KEGUNIT)";
 
     static string Run(string mode, string file = null, string newdb = null)
     {
@@ -51,7 +51,7 @@ public class UtilityTests
             Assert.Contains("Export data berhasil!", Run("export", "T10X.db"));
             Assert.Equal(Site.Sql(Master)[0], Site.Sql(Master, "T10X")[0]);
             // the file keeps one new SPM besides master rows, which import skips
-            Site.Sql("DELETE FROM KEGUNIT; DELETE FROM " + string.Join("; DELETE FROM ", Trans) +
+            Site.Sql("DELETE FROM " + string.Join("; DELETE FROM ", Trans) +
                 "; INSERT INTO ANTARBYR VALUES ('3', 'SPM-T10', '2026-04-01', 'SPP-T10')", "T10X");
             int spm = Site.Sql("SELECT * FROM ANTARBYR").Count;
             string master = Site.Sql(Master)[0]!;
