@@ -21,5 +21,13 @@ namespace Usadi.Valid49.Util
             }
             rebind();
         }
+
+        // a file the web server runs or reads as its settings (page, handler, service, web.config):
+        // never stored in a folder it serves
+        public static bool IsServerFile(string name)
+        {
+            return Array.IndexOf(new[] { ".aspx", ".ashx", ".asmx", ".asax", ".ascx", ".master", ".svc", ".rem", ".soap", ".config" },
+                Path.GetExtension(name).ToLowerInvariant()) >= 0;
+        }
     }
 }

@@ -45,6 +45,16 @@ public class AccountTests
         Assert.EndsWith("/Default.aspx", site.Address.AbsolutePath);
         Assert.Contains("ulbl_tahap\">DPA<", site.Html);
         Assert.Equal("3", Site.Sql("SELECT KDTAHAP FROM WEBUSER WHERE USERID = 't5thp'")[0]);
+
+        // an admin past stage 1 may transfer: the stage before the chosen one is copied into it
+        Site.Sql("UPDATE WEBUSER SET KDTAHAP = '2' WHERE USERID = 't5thp'");
+        site = new Site().Login("t5thp", "admin123").Get("/pSistem/Konfigurasi.aspx?id=103&menu=sistem");
+        try
+        {
+            site.Post(Click("ubtn_ok", "uddl_Tahap", "2", "uchk_Transfer", "on"));
+            Assert.Equal(Site.Sql("SELECT COUNT(*) FROM RASKRTL WHERE KDTAHAP = '1'"), Site.Sql("SELECT COUNT(*) FROM RASKRTL WHERE KDTAHAP = '2'"));
+        }
+        finally { Site.Sql("DELETE FROM RASKRTL WHERE KDTAHAP = '2'"); }
     }
 
     [Fact]
@@ -62,6 +72,11 @@ public class AccountTests
         NewUser("t5rst");
         var site = new Site().Login().Get("/pSistem/Konfigurasi.aspx?id=105&menu=sistem");
         Assert.Contains("Reset Password berhasil!", site.Post(Click("ubtn_ok", "utxt_Userid", "t5rst", "utxt_NewPwd", "reset123", "utxt_UlangPwd", "reset123")).Html);
+        Assert.Contains("t5rst - Uji", new Site().Login("t5rst", "reset123").Html);
+
+        // a standard user may not reset another user's password
+        site = new Site().Login("user1", "user123").Get("/pSistem/Konfigurasi.aspx?id=105&menu=sistem");
+        Assert.Contains("tidak berhak mengubah user lain!", site.Post(Click("ubtn_ok", "utxt_Userid", "t5rst", "utxt_NewPwd", "lain1234", "utxt_UlangPwd", "lain1234")).Html);
         Assert.Contains("t5rst - Uji", new Site().Login("t5rst", "reset123").Html);
     }
 
@@ -83,6 +98,9 @@ public class AccountTests
         Assert.Contains("harus 6-20 karakter!", Reset("abc", "abc").Html);
         Assert.Contains("Confirm Password Salah!", Reset("abcdef", "abcdeg").Html);
         Assert.Contains("tidak terdefinisi!", site.Post(Click("ubtn_ok", "utxt_Userid", "tidakada")).Html);
+
+        Site.Sql("UPDATE WEBUSER SET PWD = '' WHERE USERID = 't5error'");
+        Assert.Contains("User id atau password salah!", new Site().Login("t5error", "salah1").Html);
     }
 
     [Fact]

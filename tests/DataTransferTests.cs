@@ -94,6 +94,9 @@ public class DataTransferTests
         var s = Post(Open("30145&mode=tarikdata&kode=BAST&menu=transfer"), Exec("Tarik Data BAST"));
         Assert.Matches("ulbl_error[^>]*>[^<]*Unit belum dipilih", s.Html);
 
+        s = Post(Open("30130&mode=importcsv&menu=transfer"), new() { ["ctl00$Main$ubtn_exec"] = "Import" }, "rka.aspx", [1]);
+        Assert.Matches("ulbl_error[^>]*>[^<]*file ini tidak bisa di simpan", s.Html);
+
         File.Delete(Bak);
         s.Get("/pSistem/pSistem_Database.aspx?id=30220&mode=restoredm&menu=utility").Post(new() { ["ctl00$Main$ubtn_exec"] = "Restore" });
         Assert.Matches("ulbl_error[^>]*>[^<]*does not exist", s.Html);

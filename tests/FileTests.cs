@@ -27,14 +27,14 @@ public class FileTests
     [InlineData("pSistem_Download2.aspx", "ubtn_Save")]
     public void UploadedFileIsListedOpensAndIsDeletedWhenChecked(string page, string save)
     {
-        string file = "t6_" + Guid.NewGuid().ToString("N")[..8] + ".txt";
+        string file = "t6_" + Guid.NewGuid().ToString("N")[..8] + "'s.txt";
         var s = Upload(Open(page), save, file, "isi");
         Assert.Contains("File berhasil diupload!", s.Html);
         Assert.Equal("isi", new Site().Get("/Data/" + file).Html);
 
         s.Get("/pSistem/" + page);
         s.Post(new() { ["__EVENTTARGET"] = "ctl00$Main$ugrv_list", ["__EVENTARGUMENT"] = "Buka$" + Row(s, file, @"Buka\$(\d+)") });
-        Assert.Contains("window.open('../Data/" + file + "'", s.Html);
+        Assert.Contains("window.open('../Data/" + file.Replace("'", "\\u0027") + "'", s.Html);
 
         Assert.DoesNotContain(file, Delete(s, file).Html);
     }
@@ -60,13 +60,15 @@ public class FileTests
     }
 
     [Theory]
-    [InlineData("Download.aspx")]
-    [InlineData("Download1.aspx")]
-    [InlineData("pSistem_Download2.aspx")]
-    public void MsgTxtCanBeNeitherReplacedNorDeleted(string page)
+    [InlineData("Download.aspx", "ImageButton1")]
+    [InlineData("Download1.aspx", "ubtn_Save")]
+    [InlineData("pSistem_Download2.aspx", "ubtn_Save")]
+    public void MsgTxtCanBeNeitherReplacedNorDeletedAndNoServerPageIsStored(string page, string save)
     {
         if (page == "Download.aspx")
             Assert.Contains("file ini tidak bisa di simpan", Upload(Open(page), "ImageButton1", "MSG.txt", "x").Html);
+        Assert.Contains("file ini tidak bisa di simpan", Upload(Open(page), save, "catatan.aspx", "x").Html);
+        Assert.DoesNotContain("catatan.aspx", Open(page).Html);
         var s = Delete(Open(page), "MSG.txt");
         Assert.Contains("file ini tidak bisa di hapus", s.Html);
         Assert.Contains(">MSG.txt</span>", s.Html);

@@ -24,7 +24,7 @@ public class SendTests
         try
         {
             site.Post(new(Unit3) { ["ctl00$Main$ubtn_Lookup.x"] = "1", ["ctl00$Main$ubtn_Lookup.y"] = "1" });
-            Assert.Contains("V@LID49V3_2009_Dinas Pendidikan", site.Html);
+            Assert.Contains("V@LID49V3_2026_Dinas Pendidikan", site.Html);
             site.Post(new() { ["ctl00$Main$ubtn_exec"] = "Kirim" });
             Assert.Contains("Kirim Data Master berhasil!", site.Html);
             Assert.True(File.Exists(file));
@@ -36,6 +36,12 @@ public class SendTests
             Assert.DoesNotContain("Imunisasi", site.Html);
         }
         finally { File.Delete(file); }
+
+        // a failed export is no success
+        site.Get("/pSistem/Ekspor.aspx?id=10103&Mode=exportskpkd&menu=transfer")
+            .Post(new(Unit3) { ["ctl00$Main$utxt_Nmunit"] = "Kesbang/Linmas", ["ctl00$Main$ubtn_exec"] = "Kirim" });
+        Assert.DoesNotContain("Kirim Data Master berhasil!", site.Html);
+        Assert.Matches("ulbl_error[^>]*>[^<]*unable to open", site.Html);
 
         site.Get("/pSistem/Ekspor.aspx?id=10104&menu=transfer");
         Assert.Contains("Terima Data Setup", site.Html);
@@ -74,6 +80,10 @@ public class SendTests
             Assert.Contains("SPM-002", text);
             Assert.DoesNotContain("SPM-101", text);
             Assert.True(File.Exists(upload));
+
+            site.Post(new() { ["ctl00$Main$ubtn_exec"] = "Kirim" }, "ctl00$Main$utxt_file", "spm8.aspx", [1, 2]);
+            Assert.Contains("file ini tidak bisa di simpan", site.Html);
+            Assert.False(File.Exists(WebFile("TempDb/spm8.aspx")));
         }
         finally { File.Delete(file); File.Delete(upload); }
     }

@@ -27,6 +27,7 @@ public class StartTests
     public void ErrorPageShowsMsgElseWebsetMessageElseDefaultAndRecordsTheError()
     {
         Assert.Contains("Halo", new Site().Get("/pSistem/DefaultError.aspx?msg=Halo").Html);
+        Assert.Contains("1 &lt; 2", new Site().Get("/pSistem/DefaultError.aspx?msg=1%20%3C%202").Html);
 
         Site.Sql("DELETE FROM WEBSET WHERE KDSET = 'Message'");
         int errors = Site.Sql("SELECT * FROM ERRORLOG").Count;

@@ -60,6 +60,18 @@ public class TransferTests
             Assert.Equal("5.2.1,5.2.2", string.Join(",", Site.Sql("SELECT MTGKEY FROM RASKRTL WHERE UNITKEY = '3' AND KDKEGUNIT = 'K2' ORDER BY MTGKEY")));
         }
         finally { Site.Sql("DELETE FROM RASKRTL WHERE UNITKEY = '3' AND KDKEGUNIT = 'K2'"); }
+
+        // in stage 3 the copy needs the unit's stage 3 to be empty
+        Site.Sql("DELETE FROM WEBUSER WHERE USERID = 't7thp3'; INSERT INTO WEBUSER SELECT 't7thp3', 'Uji', PWD, '3', '0', 'ADMIN', '3' " +
+            "FROM WEBUSER WHERE USERID = 'admin'; INSERT INTO RASKRTL VALUES ('3', '3', 'K1', '5.2.1', 1)");
+        try
+        {
+            var site = new Site().Login("t7thp3", "admin123").Get("/pSistem/Konfigurasi4.aspx?menu=sistem");
+            site.Post(With(new() { ["ctl00$Main$uchk_Transfer"] = "on", ["ctl00$Main$utxt_Kdkegunit"] = "K1", ["ctl00$Main$utxt_Kdkegunit2"] = "K2" }));
+            Assert.Contains("Data untuk tahap 3 tidak kosong!", site.Html);
+            Assert.Equal(["1"], Site.Sql("SELECT COUNT(*) FROM RASKRTL WHERE KDTAHAP = '3'"));
+        }
+        finally { Site.Sql("DELETE FROM RASKRTL WHERE KDTAHAP = '3'"); }
     }
 
     [Fact]

@@ -34,7 +34,7 @@ public partial class _Default : System.Web.UI.Page
 
         // the same check as pSistem_SetPassword's
         String pwd_enc = UtilityUI.Encode(utxt_Pwd.Text);
-        if (user == null || (!user.Pwd.Equals(pwd_enc) && !pwd_enc.Contains(user.Pwd.Trim())))
+        if (user == null || (!user.Pwd.Equals(pwd_enc) && !pwd_enc.Equals(user.Pwd.Trim())))
         {
             ulbl_error.Text = "User id atau password salah!";
             return;

@@ -22,7 +22,7 @@ public partial class pSistem_DefaultError : System.Web.UI.Page
         {
             if (this.Page.Request["msg"] != "" && this.Page.Request["msg"]!=null)
             {
-                label1.Text = this.Page.Request["msg"];
+                label1.Text = HttpUtility.HtmlEncode(this.Page.Request["msg"]);
             }
             else
             {

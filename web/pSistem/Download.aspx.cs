@@ -102,7 +102,8 @@ using System.Drawing;
         protected void ubtn_Save_Click (object sender, EventArgs args)
         {
             if (File1.PostedFile != null && File1.PostedFile.ContentLength > 0) {
-                if (string.Equals (System.IO.Path.GetFileName (File1.PostedFile.FileName), "MSG.txt", StringComparison.OrdinalIgnoreCase)) {
+                if (string.Equals (System.IO.Path.GetFileName (File1.PostedFile.FileName), "MSG.txt", StringComparison.OrdinalIgnoreCase)
+                    || Usadi.Valid49.Util.FileUtil.IsServerFile (File1.PostedFile.FileName)) {
                     ulbl_error.Text = "file ini tidak bisa di simpan";
 
                 } else {
@@ -145,7 +146,7 @@ using System.Drawing;
 
                 string strFileName = "../Data/" + (string)ugrv_list.DataKeys [int.Parse (e.CommandArgument.ToString ())].Values ["Name"] + "";
                 string jspopup = strFileName;
-                string winprint = "window.open('" + strFileName + "','_blank', 'menubar=0,status=0,scrollbars=0,resizeable=0,toolbar=0,width=1024,height=768')";
+                string winprint = "window.open('" + HttpUtility.JavaScriptStringEncode (strFileName) + "','_blank', 'menubar=0,status=0,scrollbars=0,resizeable=0,toolbar=0,width=1024,height=768')";
 
                 this.Page.ClientScript.RegisterClientScriptBlock (sender.GetType (), "PopupReport",
                     winprint, true);

@@ -95,6 +95,10 @@ using Usadi.Valid49.BO;
 
 				string fn = System.IO.Path.GetFileName (File1.PostedFile.FileName);
 				string SaveLocation = Server.MapPath ("../Data/") + fn;
+				if (Usadi.Valid49.Util.FileUtil.IsServerFile (fn)) {
+					ulbl_error.Text = "file ini tidak bisa di simpan";
+					return;
+				}
 				try {
 					File1.PostedFile.SaveAs (SaveLocation);
 					ulbl_error.Text = "File berhasil diupload!";
@@ -125,7 +129,7 @@ using Usadi.Valid49.BO;
 
 				string strFileName = "../Data/" + (string)ugrv_list.DataKeys [int.Parse (e.CommandArgument.ToString ())].Values ["Name"] + "";
 				string jspopup = strFileName;
-				string winprint = "window.open('" + strFileName + "','_blank', 'menubar=0,status=0,scrollbars=0,resizeable=0,toolbar=0,width=1024,height=768')";
+				string winprint = "window.open('" + HttpUtility.JavaScriptStringEncode (strFileName) + "','_blank', 'menubar=0,status=0,scrollbars=0,resizeable=0,toolbar=0,width=1024,height=768')";
 
 				this.Page.ClientScript.RegisterClientScriptBlock (sender.GetType (), "PopupReport",
 					winprint, true);

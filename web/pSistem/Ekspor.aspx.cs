@@ -194,7 +194,7 @@ using System.Data.SqlClient;
             if (Request ["Mode"] == "exportskpkd") {
 
 
-                utxt_olddb.Text = @"D:\SIPKD_KIRIM\V@LID49V3_2009_" + utxt_Nmunit.Text.Trim();
+                utxt_olddb.Text = @"D:\SIPKD_KIRIM\V@LID49V3_" + ConfigurationManager.AppSettings["strThn"] + "_" + utxt_Nmunit.Text.Trim();
             } else if (Request ["Mode"] == "importskpkd") {
                 string Thn = ConfigurationManager.AppSettings["strThn"];
                 utxt_file.Text = utxt_file.Text = @"D:\SIPKD_TERIMA\V@LID49V3_" + Thn + "_RKA_" + utxt_Nmunit.Text;
@@ -301,6 +301,7 @@ using System.Data.SqlClient;
                     cm.EndExecuteNonQuery (result));
             } catch (Exception ex) {
                 CoreNET.Common.UI.UtilityUI.AddMessage (Page, ex);
+                throw;
             } finally {
                 cn.Close ();
             }

@@ -33,7 +33,7 @@ public partial class pSistem_Konfigurasi : System.Web.UI.Page
                 try
                 {
                     this.uddl_Tahap.SelectedIndex = int.Parse(user.Kdtahap) - 1;
-                    this.uchk_Transfer.Visible = false;
+                    this.uchk_Transfer.Visible = true;
                     if (user.Kdtahap.Trim() == "1" || !ConstantUI.StatusAdmin)
                     {
                         this.uchk_Transfer.Visible = false;
@@ -100,6 +100,12 @@ public partial class pSistem_Konfigurasi : System.Web.UI.Page
         //UBAH RESET USER
         if (user_old.Userid.Trim() != utxt_Userid.Text)
         {
+            // only a user who may look users up (ubtn_Lookup) may change another user
+            if (Utility49.IsStandarGroup(HttpContext.Current) && !ConstantUI.StatusAdmin)
+            {
+                UtilityUI.AddMessage(this.Page, "Anda tidak berhak mengubah user lain!");
+                return;
+            }
             user = new WebuserControl();
             user.Userid = utxt_Userid.Text;
             user = (WebuserControl)user.Load("PK");
@@ -215,6 +221,7 @@ public partial class pSistem_Konfigurasi : System.Web.UI.Page
     protected void uddl_Tahap_SelectedIndexChanged(object sender, EventArgs e)
     {
         ulbl_Error.Text = "";
+        this.uchk_Transfer.Visible = true;
         if (uddl_Tahap.Text.Trim() == "1" || !ConstantUI.StatusAdmin)
         {
             this.uchk_Transfer.Visible = false;
@@ -242,8 +249,14 @@ public partial class pSistem_Konfigurasi : System.Web.UI.Page
         cs.CommandText = "WSP_WebTransfer";
         cs.Parameters.Add("@kdtahap", SqlDbType.Char, 2).Value = kdtahap;
         cn.Open();
-        cs.ExecuteNonQuery();
-        cn.Close();
+        try
+        {
+            cs.ExecuteNonQuery();
+        }
+        finally
+        {
+            cn.Close();
+        }
 
         EventlogControl.Log(HttpContext.Current, dc, "11", "WSP_WebTransfer");
     }

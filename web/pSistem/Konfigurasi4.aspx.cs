@@ -80,6 +80,7 @@ public partial class pSistem_Konfigurasi4 : System.Web.UI.Page
         {
             TahapControl tc = new TahapControl();
             tc.Unitkey = this.utxt_Unitkey.Text.Trim();
+            tc.Kdtahap = TahapControl.GetTahapan(HttpContext.Current);
             try
             {
                 //Validasi tahap 3 harus kosong

@@ -106,6 +106,11 @@ public partial class pSistem_Konfigurasi5 : System.Web.UI.Page
         {
             string fn = Path.GetFileName(utxt_file.PostedFile.FileName);
             fileuploaded = Server.MapPath("../TempDb/") + fn;
+            if (FileUtil.IsServerFile(fn))
+            {
+                ulbl_Error.Text = "file ini tidak bisa di simpan";
+                return;
+            }
             try
             {
                 utxt_file.PostedFile.SaveAs(fileuploaded);
@@ -113,6 +118,7 @@ public partial class pSistem_Konfigurasi5 : System.Web.UI.Page
             catch (Exception ex)
             {
                 ulbl_Error.Text = "Error :" + ex.Message;
+                return;
             }
         }
 

@@ -281,6 +281,8 @@ public partial class pSistem_Database : System.Web.UI.Page
         {
             String fileName = Path.GetFileName(utxt_file.PostedFile.FileName);
             FileUploaded = Server.MapPath("../TempDb/") + fileName;
+            if (FileUtil.IsServerFile(fileName))
+                throw new Exception("file ini tidak bisa di simpan");
 
             try
             {
@@ -289,6 +291,7 @@ public partial class pSistem_Database : System.Web.UI.Page
             catch (Exception exc)
             {
                 ulbl_error.Text = "Error :" + exc.Message;
+                throw;
             }
         }
 

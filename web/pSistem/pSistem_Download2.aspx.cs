@@ -95,6 +95,11 @@ public partial class pSistem_Download2 : System.Web.UI.Page
         {
             String fileName = Path.GetFileName(File1.PostedFile.FileName);
             string fileLoc = Server.MapPath(folder) + fileName;
+            if (FileUtil.IsServerFile(fileName))
+            {
+                ulbl_error.Text = "file ini tidak bisa di simpan";
+                return;
+            }
 
 
             try
@@ -132,7 +137,7 @@ public partial class pSistem_Download2 : System.Web.UI.Page
             String fileName = fileLocation;
         string path = fileName;
 
-            string script = "window.open('" + path +
+            string script = "window.open('" + HttpUtility.JavaScriptStringEncode(path) +
                                 "','_blank', 'menubar=0,status=0,scrollbars=0,resizeable=0,toolbar=0,width=1024,height=768')";
 
             Page.ClientScript.RegisterClientScriptBlock(sender.GetType(), "PopupReport", script, true);

@@ -29,7 +29,7 @@ public partial class pSistem_SetPassword : System.Web.UI.Page
 
         //cek old password
         String str_oldpwd_enc = UtilityUI.Encode(this.utxt_Pwd.Text);
-        if (!user.Pwd.Equals(str_oldpwd_enc) && !str_oldpwd_enc.Contains(user.Pwd.Trim()))
+        if (!user.Pwd.Equals(str_oldpwd_enc) && !str_oldpwd_enc.Equals(user.Pwd.Trim()))
         {
             UtilityUI.AddMessage(this.Page, "Password lama salah!");
             return;
