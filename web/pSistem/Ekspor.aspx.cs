@@ -265,7 +265,6 @@ using System.Data.SqlClient;
             string _uid = CRConnectionInfo.GetUID (), _pwd = CRConnectionInfo.GetPWD ();
             string backupPath = Server.MapPath ("../Template/");
             string tempDBPath = Server.MapPath ("../Temp/");
-            string tempDB = Server.MapPath ("../Tempdb/");
             string _Thn = uddl_Thn.SelectedItem.Text;
             
 
@@ -276,7 +275,6 @@ using System.Data.SqlClient;
                 cm.Connection = cn;
                 cn.Open ();
                 cm.CommandType = CommandType.StoredProcedure;
-                long IdLoad = long.Parse (Request ["id"]);
                 Thn = uddl_thang.SelectedValue;
                 
                 cm.CommandText = "WSP_IMPORTKUA";
@@ -325,14 +323,12 @@ using System.Data.SqlClient;
             try {
                  string _Thn = uddl_Thn.SelectedItem.Text  ;
 
-                 string sourceData = @"../Temp/V@LID49V6_DM" + _Thn + "_" + utxt_Nmunit.Text.Trim();
-                 string strFileName =  sourceData;
-                string jspopup = strFileName;
+                 string strFileName = @"../Temp/V@LID49V6_DM" + _Thn + "_" + utxt_Nmunit.Text.Trim();
 
                 Response.Redirect (strFileName);
 
                 this.Page.ClientScript.RegisterClientScriptBlock (sender.GetType (), "PopupReport",
-                    jspopup, true);
+                    strFileName, true);
 
 
 

@@ -33,7 +33,6 @@ public partial class pSistem_Konfigurasi4 : System.Web.UI.Page
         this.utxt_Nmkegunit2.Text = Request[this.utxt_Nmkegunit2.UniqueID];
         if (!this.Page.IsPostBack)
         {
-            WebuserControl u = (WebuserControl)Session["DataUser"];
             DaftunitControl dc = (DaftunitControl)Session["Daftunit"];
             if (dc != null)
             {
@@ -73,7 +72,6 @@ public partial class pSistem_Konfigurasi4 : System.Web.UI.Page
     protected void ubtn_ok_Click(object sender, ImageClickEventArgs e)
     {
         ulist_status.Items.Clear();
-        WebuserControl u = (WebuserControl)Session["DataUser"];
         TahapsahControl.SetSahNull();
         string res = "";
         if (this.uchk_Transfer.Checked)
@@ -149,8 +147,7 @@ public partial class pSistem_Konfigurasi4 : System.Web.UI.Page
         kdc.Kdkegunit = this.utxt_Kdkegunit2.Text;
         kdc.Kdtahap = TahapControl.GetTahapan(HttpContext.Current);
 
-        IList lst = null;
-        lst = kdc.View("Copy");
+        IList lst = kdc.View("Copy");
 
         foreach (KegunitControl unc in lst)
         {

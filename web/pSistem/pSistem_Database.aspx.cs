@@ -261,12 +261,7 @@ public partial class pSistem_Database : System.Web.UI.Page
 
     private void Transfer()
     {
-        string oldDb = utxt_olddb.Text;
-        string newDb = utxt_newdb.Text;
         string mode = Request["mode"];
-        string unitkey = otxt_Unitkey.Text;
-        string kdunit = utxt_Kdunit.Text;
-        string nmunit = utxt_Nmunit.Text;
 
         string pathtemplate = Server.MapPath("../Template/");
         string pathfinal = Server.MapPath("../Temp/");
@@ -328,10 +323,7 @@ public partial class pSistem_Database : System.Web.UI.Page
 
         #endregion
 
-        String mode2 = Page.Request["mode"];
-        long id = long.Parse(Request["id"]);
-
-        DbUtil.ExecTransfer(HttpContext.Current, mode2, param);
+        DbUtil.ExecTransfer(HttpContext.Current, mode, param);
     }
 
     protected void ubtn_reset_Click(object sender, EventArgs e)

@@ -134,10 +134,7 @@ public partial class pSistem_Download2 : System.Web.UI.Page
         {
             string fileLocation = folder + ugrv_list.DataKeys[Int32.Parse(e.CommandArgument.ToString())].Values["Name"];
 
-            String fileName = fileLocation;
-        string path = fileName;
-
-            string script = "window.open('" + HttpUtility.JavaScriptStringEncode(path) +
+            string script = "window.open('" + HttpUtility.JavaScriptStringEncode(fileLocation) +
                                 "','_blank', 'menubar=0,status=0,scrollbars=0,resizeable=0,toolbar=0,width=1024,height=768')";
 
             Page.ClientScript.RegisterClientScriptBlock(sender.GetType(), "PopupReport", script, true);
