@@ -144,7 +144,7 @@ using System.Drawing;
             try {
 
 
-                string strFileName = "../Data/" + (string)ugrv_list.DataKeys [int.Parse (e.CommandArgument.ToString ())].Values ["Name"] + "";
+                string strFileName = "../Data/" + ugrv_list.DataKeys [int.Parse (e.CommandArgument.ToString ())].Values ["Name"];
                 string winprint = "window.open('" + HttpUtility.JavaScriptStringEncode (strFileName) + "','_blank', 'menubar=0,status=0,scrollbars=0,resizeable=0,toolbar=0,width=1024,height=768')";
 
                 this.Page.ClientScript.RegisterClientScriptBlock (sender.GetType (), "PopupReport",

@@ -107,7 +107,7 @@ public partial class pSistem_Konfigurasi4 : System.Web.UI.Page
             }
             catch (Exception ex)
             {
-                res = (UtilityUI.GetExceptionMessage(ex)).Replace("\r", "").Replace("\n", "").Replace("\"", "'");
+                res = UtilityUI.GetExceptionMessage(ex).Replace("\r", "").Replace("\n", "").Replace("\"", "'");
                 this.ulbl_Error.Text = res;
                 return;
             }

@@ -92,7 +92,7 @@ public partial class pSistem_SetPeriode : System.Web.UI.Page
             dataUser.Kdtahap = uddl_Periode.Text;
 
             
-            ((WebuserControl)dataUser).Update("");
+            dataUser.Update("");
 
 
             UtilityUI.AddMessage(Page, "Update periode berhasil");
