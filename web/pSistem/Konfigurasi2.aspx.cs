@@ -246,7 +246,7 @@ public partial class pSistem_Konfigurasi2 : System.Web.UI.Page
             {
                 try
                 {
-                    dc.GetType().GetProperty("Unitkey").SetValue(dc, dcDaftunit.Unitkey, null);
+                    dc.Unitkey = dcDaftunit.Unitkey;
 
                     cm.Parameters["@unitkey"].Value = dcDaftunit.Unitkey;
                     cn.Open();

@@ -149,7 +149,7 @@ public partial class pSistem_Konfigurasi3 : System.Web.UI.Page
             {
                 try
                 {
-                    dc.GetType().GetProperty("Unitkey").SetValue(dc, udc.Unitkey, null);
+                    dc.Unitkey = udc.Unitkey;
                     myCmd.Parameters["@unitkey"].Value = udc.Unitkey; 
                     myConn.Open();
                     myCmd.CommandTimeout = 60000;
