@@ -197,7 +197,7 @@ using System.Data.SqlClient;
                 utxt_olddb.Text = @"D:\SIPKD_KIRIM\V@LID49V3_" + ConfigurationManager.AppSettings["strThn"] + "_" + utxt_Nmunit.Text.Trim();
             } else if (Request ["Mode"] == "importskpkd") {
                 string Thn = ConfigurationManager.AppSettings["strThn"];
-                utxt_file.Text = utxt_file.Text = @"D:\SIPKD_TERIMA\V@LID49V3_" + Thn + "_RKA_" + utxt_Nmunit.Text;
+                utxt_file.Text = @"D:\SIPKD_TERIMA\V@LID49V3_" + Thn + "_RKA_" + utxt_Nmunit.Text;
             }
         }
         #endregion
