@@ -136,8 +136,7 @@ public partial class pSistem_Konfigurasi : System.Web.UI.Page
                                 rincian.Unitkey = du.Unitkey;
                                 rincian.Kdtahap = tahap.Kdtahap;
                                 IList l = rincian.View("PK");
-                                int count = l.Count;
-                                if (count > 0)
+                                if (l.Count > 0)
                                 {
                                     UtilityUI.AddMessage(this.Page, "Transfer gagal!Data untuk tahap " + tahap.Kdtahap + " tidak kosong!");
                                     return;

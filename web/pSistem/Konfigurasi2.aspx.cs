@@ -170,8 +170,7 @@ public partial class pSistem_Konfigurasi2 : System.Web.UI.Page
                             raskrtl.Unitkey = daftunit.Unitkey;
                             raskrtl.Kdtahap = tahapCtrl.Kdtahap;
                             IList list = raskrtl.View("PK");
-                            int n = list.Count;
-                            if (n > 0)
+                            if (list.Count > 0)
                             {
                                 CoreNET.Common.UI.UtilityUI.AddMessage(this.Page, "Transfer dibatalkan!Data untuk tahap " + tahapCtrl.Kdtahap + " tidak kosong!");
                                 return;
