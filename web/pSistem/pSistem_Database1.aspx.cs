@@ -15,16 +15,7 @@ using CoreNET.Common.Base;
 
 using CoreNET.Common.BO;
 
-
-using CoreNET.Common.Base;
-using CoreNET.Common.UI;
-
-using eko.FlexDataAccess;
-using eko.FlexDataAccess.Persistent;
-
 using Usadi.Valid49.BO;
-
-using CoreNET.Common.BO;
 
 public partial class pSistem_Database1 : System.Web.UI.Page
 {

@@ -16,7 +16,6 @@ using CoreNET.Common.Base;
 using CoreNET.Common.UI;
 using Usadi.Valid49.Util;
 using Usadi.Valid49.BO;
-using System.Collections.Generic;
 
 
 public partial class pSistem_Download2 : System.Web.UI.Page
