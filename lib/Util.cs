@@ -24,9 +24,9 @@ namespace Usadi.Valid49.Util
     public class DbUtil
     {
         public static void SetCaption(long id, Page page, DropDownList data, Panel pnlFormat, DropDownList format,
-            Label lblFile, HtmlInputFile file, Button exec, Label label11)
+            Label lblFile, HtmlInputFile file, Button exec, Label note)
         {
-            // per id: title, button caption, Label11; 30140.. are the "Tarik Data ..." entries
+            // per id: title, button caption, note; 30140.. are the "Tarik Data ..." entries
             string[] c = id switch
             {
                 30110 => new[] { "Kirim Data RKA", "Kirim", "Data RKA unit pada tahapan ini ditulis ke file untuk diunduh." },
@@ -38,7 +38,7 @@ namespace Usadi.Valid49.Util
             };
             page.Title = c[0];
             exec.Text = c[1];
-            label11.Text = c[2];
+            note.Text = c[2];
             pnlFormat.Visible = id == 30130;
             lblFile.Text = id == 30130 ? "File CSV" : "File data";
             lblFile.Visible = file.Visible = id == 30120 || id == 30130;

@@ -41,11 +41,11 @@ public partial class pSistem_Database : System.Web.UI.Page
                 BindThang();
             }
             // bind tahun
-            int _yearn = DateTime.Now.Year;
+            int year = DateTime.Now.Year;
             BindPilihData();
 
             uddl_Thn.Items.Clear();
-            for (int i = _yearn - 5; i <= _yearn + 5; i++)
+            for (int i = year - 5; i <= year + 5; i++)
                 uddl_Thn.Items.Add(i.ToString());
 
             uddl_Thn.Text = PemdaControl.GetConfigVal("cur_thang");

@@ -37,10 +37,10 @@ public partial class pSistem_SetPassword : System.Web.UI.Page
 
         //cek validasi new/ulang password. 
         //kalau valid jadi masih dalam bentuk raw/plain password
-        string ss = AppuserControl.IsValidPwd(user.Userid.Trim(), utxt_NewPwd.Text.Trim(), utxt_UlangPwd.Text);
-        if (ss != "")
+        string msg = AppuserControl.IsValidPwd(user.Userid.Trim(), utxt_NewPwd.Text.Trim(), utxt_UlangPwd.Text);
+        if (msg != "")
         {
-            UtilityUI.AddMessage(this.Page, ss);
+            UtilityUI.AddMessage(this.Page, msg);
             return;
         }
 
